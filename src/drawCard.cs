@@ -1107,9 +1107,7 @@ public class drawCard : MonoBehaviour
             {
                 isUniting = true;
                 cardText.text = "Unite with another nation by selecting another nation's tile! You'll take control of that nation, and your nation will become one with them!";
-                // This routine is started on drawCard rather than on the brush. Stopping it
-                // through brush.StopCoroutine in Draw therefore targets a different host.
-                brush.currCoroutine = StartCoroutine(brush.PickRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.PickRoutine());
                 // The unite button is offered only until one unite has happened this turn. Draw
                 // resets hasUnited.
                 if (!hasUnited)
@@ -1144,17 +1142,19 @@ public class drawCard : MonoBehaviour
         if (cardName == "next_turn")
         {
             // The turn advances only after a castle or fort has been built. Otherwise the brush is
-            // cleared and the player is reminded.
+            // cleared and the player is reminded. Either way the brush's running routine (the
+            // drawn card's erasing one) stops first, so it does not erase in a later turn.
+            brush.StopCoroutine(brush.currCoroutine);
             if (isBuilt)
             {
                 nextTurn = true;
-                brush.currCoroutine = StartCoroutine(brush.PickRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.PickRoutine());
             }
             else if (!isBuilt)
             {
                 cardText.text = "Make sure to build a castle or fort with a leader in command before ending your turn!";
                 nextTurn = false;
-                brush.currCoroutine = StartCoroutine(brush.ClearRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.ClearRoutine());
             }
 
         }
@@ -1321,7 +1321,7 @@ public class drawCard : MonoBehaviour
                     // further draws until it is cleared elsewhere.
                     isUniting = true;
                     cardText.text = "Unite with another nation by selecting another nation's tile! You'll take control of that nation, and your nation will become one with them!";
-                    brush.currCoroutine = StartCoroutine(brush.PickRoutine());
+                    brush.currCoroutine = brush.StartCoroutine(brush.PickRoutine());
                     brush.uniteButton.SetActive(true);
                 }
                 else
@@ -1344,7 +1344,7 @@ public class drawCard : MonoBehaviour
                 tileMan.leaderTraits[brush.pickedLeader] = leaderTrait[Random.Range(0, leaderTrait.Count)];
                 tileMan.terrainTraits[brush.pickedLeader] = terrainTrait[Random.Range(0, terrainTrait.Count)];
                 brush.selectedNation = 0;
-                brush.currCoroutine = StartCoroutine(brush.PickRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.PickRoutine());
             }
 
             if (c.cardName == "next_turn")
@@ -1353,7 +1353,7 @@ public class drawCard : MonoBehaviour
                 // isBuilt is true.
                 cardText.text = "Make sure to build a castle or fort with a leader in command before ending your turn!";
                 nextTurn = false;
-                brush.currCoroutine = StartCoroutine(brush.ClearRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.ClearRoutine());
 
             }
 

@@ -261,7 +261,7 @@ public class mouseBrush : MonoBehaviour
                 {
                     // Right-click selection is blocked while uniting, so the unite target stays
                     // fixed.
-                    if (tilemap.HasTile(tilePos) && tileMan.tileDataDict.TryGetValue(tilePos, out tileData) && card.nextTurn && !isUniting)
+                    if (tilemap.HasTile(tilePos) && tileMan.tileDataDict.TryGetValue(tilePos, out tileData) && card.nextTurn && !card.isUniting)
                     {
                         if (tileData.kingdomIndex != 0)
                         {
@@ -327,6 +327,7 @@ public class mouseBrush : MonoBehaviour
         unitingOrigin = 0;
         selectedNation = 0;
         card.isUniting = false;
+        card.hasUnited = true;
     }
 
     public void editNationNameButton()
