@@ -311,7 +311,7 @@ namespace UnityEngine
     /// </summary>
     public static class EngineLoop
     {
-        public static int frameCount;
+        internal static int frameCount;
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static List<GameObject> toDestroy = new List<GameObject>();
