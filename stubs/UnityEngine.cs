@@ -317,7 +317,7 @@ namespace UnityEngine
         internal static List<GameObject> toDestroy = new List<GameObject>();
 
         static List<MonoBehaviour> ActiveScripts() =>
-            objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 
         public static void Step()
         {
@@ -380,8 +380,6 @@ namespace UnityEngine
         internal static GameObject Copy(GameObject original, Transform parent)
         {
             GameObject copy = new GameObject(original.name) { activeSelf = original.activeSelf };
-            copy.transform.position = original.transform.position;
-            copy.transform.localScale = original.transform.localScale;
             copy.transform.SetParent(parent);
             foreach (Component component in original.components.Where(c => !(c is Transform)))
             {
@@ -413,9 +411,8 @@ namespace UnityEngine.EventSystems
     public class EventSystem
     {
         public static EventSystem current = new EventSystem();
-        // Stand-in only: the host says when the pointer is over UI.
-        public bool pointerOverUI;
-        public bool IsPointerOverGameObject() => pointerOverUI;
+        // The host has no UI pointer, so it is never over UI.
+        public bool IsPointerOverGameObject() => false;
     }
 }
 
