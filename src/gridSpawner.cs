@@ -36,13 +36,19 @@ public class gridSpawner : MonoBehaviour
     // Update the grid texture based on the tile colors
     public void RefreshTexture()
     {
+        // The previous texture and sprite are destroyed first, so repeated refreshes do not pile up.
+        if (spriteRenderer.sprite != null)
+        {
+            Destroy(spriteRenderer.sprite.texture);
+            Destroy(spriteRenderer.sprite);
+        }
+
         // Create a new texture for the grid
         Texture2D texture = new Texture2D(width, height);
 
         // Set tile colors on the texture
         for (int x = 0; x < width; x++)
         {
-            // Every call builds a new texture and sprite. The old ones are not destroyed here.
             for (int y = 0; y < height; y++)
             {
                 texture.SetPixel(x, y, tileColors[x, y]);

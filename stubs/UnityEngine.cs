@@ -145,8 +145,15 @@ namespace UnityEngine
         // Game objects only, as the scripts use them.
         public static T Instantiate<T>(T original, Transform parent) where T : Object => EngineLoop.Copy(original as GameObject, parent) as T;
 
-        // Takes effect at the end of the frame.
-        public static void Destroy(Object obj) { EngineLoop.toDestroy.Add(obj as GameObject); }
+        // Takes effect at the end of the frame for game objects, at once for textures and sprites.
+        public static void Destroy(Object obj)
+        {
+            if (obj is GameObject gameObject) EngineLoop.toDestroy.Add(gameObject);
+            else obj.destroyed = true;
+        }
+
+        // As in Unity, a destroyed object counts as false.
+        public static implicit operator bool(Object obj) => obj != null && !obj.destroyed;
 
         // Components of active objects only, as in Unity.
         public static Object[] FindObjectsOfType(Type type) =>

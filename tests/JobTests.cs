@@ -320,11 +320,15 @@ public class JobTests
         Play.Load(Play.britain);
         gridSpawner grid = Play.Find<gridSpawner>();
         Color red = new Color(1f, 0f, 0f);
+        Sprite before = grid.GetComponent<SpriteRenderer>().sprite;
         grid.SetCellColor(2, 3, red);
         grid.SetCellColor(10, 3, red);
 
         Texture2D texture = grid.GetComponent<SpriteRenderer>().sprite.texture;
         Assert.Equal(red, texture.GetPixel(2, 3));
         Assert.Equal(Color.white, texture.GetPixel(3, 2));
+        // The refresh destroys the texture and sprite it replaces.
+        Assert.False(before);
+        Assert.False(before.texture);
     }
 }
