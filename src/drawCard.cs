@@ -1103,6 +1103,9 @@ public class drawCard : MonoBehaviour
         }
         if (cardName == "pick_ally")
         {
+            // As in next_turn, the brush's running routine stops first, so no stale one outlives
+            // the next draw.
+            brush.StopCoroutine(brush.currCoroutine);
             if (tileMan.kingdomNames.Count > 2)
             {
                 isUniting = true;

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using App.Resources;
 using Xunit;
 
 /// <summary>
@@ -37,5 +40,19 @@ public class BrushRoutineTests
         Play.SelectAndDraw(7, 4, "pick_ally");
         Play.Do("mouse 3 2", "down 0", "up 0", "call mouseBrush.uniteNations", "call drawCard.ApplyCardEffect");
         Assert.False(Play.Find<mouseBrush>().uniteButton.activeSelf);
+
+        // Once the next card is drawn, no pick routine from pick_ally is left printing its line.
+        Play.Do("mouse 3 2", "down 0", "up 0", "call mouseBrush.uniteNations", "down 1", "up 1");
+        foreach (Card card in Play.Find<drawCard>().allCards)
+        {
+            card.weight = card.cardName == "brush_think" ? 1f : 0f;
+        }
+        Play.Do("key Space");
+        TextWriter log = Console.Error;
+        StringWriter frame = new StringWriter();
+        Console.SetError(frame);
+        Play.Do("wait 1");
+        Console.SetError(log);
+        Assert.DoesNotContain(StringTable.CachedText786(), frame.ToString());
     }
 }
