@@ -1175,8 +1175,8 @@ public class drawCard : MonoBehaviour
         {
             totalWeight += card.weight;
         }
-        // Random.Range with float arguments can return the upper bound itself, so a roll equal to
-        // totalWeight matches no card and falls through to the null return.
+        // Random.Range with float arguments can return the upper bound itself; a roll equal to
+        // totalWeight goes to the card whose weight reaches the total.
         float rand = Random.Range(0f, totalWeight);
         float cumulative = 0f;
         foreach (Card card in allCards)
@@ -1184,13 +1184,13 @@ public class drawCard : MonoBehaviour
             cumulative += card.weight;
             // A strict less-than means a card with weight zero never wins, since cumulative does
             // not rise past the previous card's bound.
-            if (rand < cumulative)
+            if (rand < cumulative || (card.weight > 0f && cumulative >= totalWeight))
             {
                 return card;
             }
         }
-        // Reached when allCards is empty, when every weight is zero or negative, or when the roll
-        // lands exactly on the total. Draw dereferences the result without a check.
+        // Reached when allCards is empty or when every weight is zero or negative. Draw
+        // dereferences the result without a check.
         return null;
     }
 
