@@ -42,12 +42,8 @@ public class BrushRoutineTests
         Assert.False(Play.Find<mouseBrush>().uniteButton.activeSelf);
 
         // Once the next card is drawn, no pick routine from pick_ally is left printing its line.
-        Play.Do("mouse 3 2", "down 0", "up 0", "call mouseBrush.uniteNations", "down 1", "up 1");
-        foreach (Card card in Play.Find<drawCard>().allCards)
-        {
-            card.weight = card.cardName == "brush_think" ? 1f : 0f;
-        }
-        Play.Do("key Space");
+        Play.Do("mouse 3 2", "down 0", "up 0", "call mouseBrush.uniteNations");
+        Play.SelectAndDraw(3, 2, "brush_think");
         TextWriter log = Console.Error;
         StringWriter frame = new StringWriter();
         Console.SetError(frame);
