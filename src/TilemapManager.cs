@@ -64,7 +64,7 @@ public class TilemapManager : MonoBehaviour
     }
 
     // Claims a tile for a nation. Under brush_protect the tile is also protected until the next draw.
-    public void bx(Vector3Int pos, int nation, int origin, int leader)
+    public void ClaimTile(Vector3Int pos, int nation, int origin, int leader)
     {
         TileData data = tileDataDict[pos];
         data.kingdomIndex = nation;
@@ -79,19 +79,19 @@ public class TilemapManager : MonoBehaviour
     }
 
     // Unites: every tile of nation "from" passes to "nation".
-    public void by(int nation, int from, int origin, int leader)
+    public void TransferTiles(int nation, int from, int origin, int leader)
     {
         foreach (KeyValuePair<Vector3Int, TileData> tile in tileDataDict)
         {
             if (tile.Value.kingdomIndex == from)
             {
-                bx(tile.Key, nation, origin, leader);
+                ClaimTile(tile.Key, nation, origin, leader);
             }
         }
     }
 
     // How many tiles the nation owns.
-    public int bz(int nation)
+    public int CountTiles(int nation)
     {
         int count = 0;
         foreach (TileData data in tileDataDict.Values)
@@ -105,7 +105,7 @@ public class TilemapManager : MonoBehaviour
     }
 
     // Recolours every tile of the nation.
-    public void ca(int nation, Color color)
+    public void RecolorNation(int nation, Color color)
     {
         foreach (KeyValuePair<Vector3Int, TileData> tile in tileDataDict)
         {
@@ -118,13 +118,13 @@ public class TilemapManager : MonoBehaviour
     }
 
     // The tile goes back to no nation.
-    public void cb(Vector3Int pos)
+    public void ClearTile(Vector3Int pos)
     {
-        bx(pos, 0, 0, 0);
+        ClaimTile(pos, 0, 0, 0);
     }
 
     // A fort keeps its tile protected for its owner; an unowned fort (kingdom 0) protects nothing.
-    public void ce(Vector3Int pos, int kingdom)
+    public void ProtectFort(Vector3Int pos, int kingdom)
     {
         if (kingdom != 0)
         {

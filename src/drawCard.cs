@@ -962,7 +962,7 @@ public class drawCard : MonoBehaviour
 
             // Power comes from the tile count of the source nation using integer division. With 30
             // tiles, convert adds 15 and rebel adds 7.
-            tileCount = tileMan.bz(brush.splitNation);
+            tileCount = tileMan.CountTiles(brush.splitNation);
             if (cardName == "convert")
             {
                 brush.colorPower = brush.colorPower + tileCount / 2;
@@ -1231,8 +1231,9 @@ public class drawCard : MonoBehaviour
                 tileTypeData.isProtected = false;
 
             }
-            // Each fort is passed to ce with the kingdom index stored on its own tile. A position
-            // with no data gets a fresh TileData and so passes that type's default kingdom index.
+            // Each fort is passed to ProtectFort with the kingdom index stored on its own tile. A
+            // position with no data gets a fresh TileData and so passes that type's default kingdom
+            // index.
             foreach (Vector3Int fortPos in tileMan.fortLocations)
             {
                 if (!tileMan.tileDataDict.TryGetValue(fortPos, out TileData data))
@@ -1242,7 +1243,7 @@ public class drawCard : MonoBehaviour
                 }
                 TileData tileTypeData = data;
                 int currentFortCol = tileTypeData.kingdomIndex;
-                tileMan.ce(fortPos, currentFortCol);
+                tileMan.ProtectFort(fortPos, currentFortCol);
 
             }
             if (c.cardName == "brush_think")
@@ -1252,7 +1253,7 @@ public class drawCard : MonoBehaviour
                 nextTurn = false;
                 // Power gain grows with territory at one point per five owned tiles, using integer
                 // division. With maxPower 10 and 23 tiles this adds 10 + 4 = 14.
-                tileCount = tileMan.bz(brush.selectedNation);
+                tileCount = tileMan.CountTiles(brush.selectedNation);
                 brush.colorPower = brush.colorPower + brush.maxPower + tileCount / 5;
                 brush.currCoroutine = (brush.StartCoroutine(brush.PaintScoredRoutine()));
             }
@@ -1261,7 +1262,7 @@ public class drawCard : MonoBehaviour
                 isSplitting = false;
                 cardText.text = "Raises your color power by 5 (not counting max), to do it multiple times.";
                 nextTurn = false;
-                tileCount = tileMan.bz(brush.selectedNation);
+                tileCount = tileMan.CountTiles(brush.selectedNation);
                 // Half of maxPower is added as a float, plus the integer tile bonus. With maxPower
                 // 10 and 23 tiles this adds 5 + 4 = 9.
                 brush.colorPower = brush.colorPower + (brush.maxPower / 2f) + tileCount / 5;
@@ -1273,7 +1274,7 @@ public class drawCard : MonoBehaviour
                 isSplitting = false;
                 cardText.text = "Next time an enemy tries to steal your tile, they'll fail!";
                 nextTurn = false;
-                tileCount = tileMan.bz(brush.selectedNation);
+                tileCount = tileMan.CountTiles(brush.selectedNation);
                 // A quarter of maxPower is added, plus the tile bonus. With maxPower 10 and 23
                 // tiles this adds 2.5 + 4 = 6.5.
                 brush.colorPower = brush.colorPower + (brush.maxPower / 4f) + tileCount / 5;

@@ -171,7 +171,7 @@ public class mouseBrush : MonoBehaviour
                                 if (tilemap.HasTile(neighborTilePos) && tileMan.tileDataDict.TryGetValue(neighborTilePos, out TileData tileData) && splitNation == tileData.kingdomIndex)
                                 {
 
-                                    tileMan.bx(neighborTilePos, selectedNation, selectedOrigin, pickedLeader);
+                                    tileMan.ClaimTile(neighborTilePos, selectedNation, selectedOrigin, pickedLeader);
                                     // Power can fall below zero within a single frame, because the
                                     // loop does not stop when power reaches 0.
                                     colorPower--;
@@ -230,10 +230,10 @@ public class mouseBrush : MonoBehaviour
                             selectedOrigin = tileData.originIndex;
                             pickedLeader = tileData.leaderIndex;
                             // selectedLeader is given the selected nation index, not a leader
-                            // index. uniteNations later passes it to by.
+                            // index. uniteNations later passes it to TransferTiles.
                             selectedLeader = selectedNation;
                             inspectorObject.SetActive(true);
-                            tileCount = tileMan.bz(pickedNation);
+                            tileCount = tileMan.CountTiles(pickedNation);
                             tileCountInspector.text = StringTable.CachedText787() + tileCount.ToString();
                             Color newColor = tileData.tileColor;
                             newColor.a = 0.8f;
@@ -296,7 +296,7 @@ public class mouseBrush : MonoBehaviour
                 // Check if there's a tile at the position and if it's in the dictionary
                 if (tilemap.HasTile(neighborTilePos) && tileMan.tileDataDict.TryGetValue(neighborTilePos, out TileData tileData) && selectedNation == tileData.kingdomIndex)
                 {
-                    tileMan.cb(neighborTilePos);
+                    tileMan.ClearTile(neighborTilePos);
                 }
 
 
@@ -320,8 +320,8 @@ public class mouseBrush : MonoBehaviour
     public void uniteNations()
     {
         // The argument order is picked nation, then selected nation, then origin and leader.
-        // Fields are reset after the call, so by sees the values as they were before.
-        tileMan.by(pickedNation, selectedNation, unitingOrigin, selectedLeader);
+        // Fields are reset after the call, so TransferTiles sees the values as they were before.
+        tileMan.TransferTiles(pickedNation, selectedNation, unitingOrigin, selectedLeader);
         inspectorObject.SetActive(false);
         uniteButton.SetActive(false);
         unitingOrigin = 0;
@@ -384,13 +384,13 @@ public class mouseBrush : MonoBehaviour
             tileMan.kingdomColors[pickedNation] = colPic.currColor;
             Color newColor = tileMan.kingdomColors[pickedNation];
             // Alpha 0.8 applies only to the inspector swatches. The map receives the full colour
-            // through ca.
+            // through RecolorNation.
             newColor.a = 0.8f;
             for(int r = 0; r < inspectorColor.Length; r++)
             {
                 inspectorColor[r].color = newColor;
             }
-            tileMan.ca(pickedNation, tileMan.kingdomColors[pickedNation]);
+            tileMan.RecolorNation(pickedNation, tileMan.kingdomColors[pickedNation]);
 
         }
     }
@@ -579,7 +579,7 @@ public class mouseBrush : MonoBehaviour
                                     // Power may go negative mid-stroke. The check below then ends
                                     // the turn.
                                     colorPower += colorCost;
-                                    tileMan.bx(neighborTilePos, selectedNation, selectedOrigin, pickedLeader);
+                                    tileMan.ClaimTile(neighborTilePos, selectedNation, selectedOrigin, pickedLeader);
 
                                 }
 

@@ -95,7 +95,7 @@ public class JobTests
         // Power runs out: the size-10 brush takes every tile in its circle, then the turn ends.
         Play.Do("key Alpha3", "mouse 3 2", "down 0", "up 0");
         Assert.Equal(10f, brush.brushSize);
-        Assert.True(tileMan.bz(1) > 30);
+        Assert.True(tileMan.CountTiles(1) > 30);
         Assert.True(Play.Find<drawCard>().nextTurn);
         Assert.Equal(0, brush.selectedNation);
         Assert.Equal(0f, brush.colorPower);
@@ -178,13 +178,13 @@ public class JobTests
     public void PickAllyThenTheUniteButtonJoinsTheNations()
     {
         TilemapManager tileMan = Play.TwoNations();
-        Assert.Equal(8, tileMan.bz(2));
+        Assert.Equal(8, tileMan.CountTiles(2));
         Play.SelectAndDraw(7, 4, "pick_ally");
         Assert.True(Play.Find<mouseBrush>().uniteButton.activeSelf);
 
         Play.Do("mouse 3 2", "down 0", "up 0", "call mouseBrush.uniteNations");
-        Assert.Equal(0, tileMan.bz(2));
-        Assert.Equal(28, tileMan.bz(1));
+        Assert.Equal(0, tileMan.CountTiles(2));
+        Assert.Equal(28, tileMan.CountTiles(1));
         Assert.False(Play.Find<mouseBrush>().uniteButton.activeSelf);
         Assert.False(Play.Find<drawCard>().isUniting);
     }
@@ -214,7 +214,7 @@ public class JobTests
         Play.SelectAndDraw(3, 2, "next_turn");
         Play.Do("mouse 3 2", "down 0", "mouse 7 0", "up 0");
         Assert.Equal(0, tileMan.tileDataDict[Play.Cell(3, 2)].kingdomIndex);
-        Assert.Equal(20, tileMan.bz(1));
+        Assert.Equal(20, tileMan.CountTiles(1));
     }
 
     [Fact]
@@ -298,7 +298,7 @@ public class JobTests
 
         Play.Do("call loadData.LoadGame CachedText778");
         Assert.Equal(Play.britain, SceneManager.GetActiveScene().name);
-        Assert.Equal(21, Play.Find<TilemapManager>().bz(1));
+        Assert.Equal(21, Play.Find<TilemapManager>().CountTiles(1));
     }
 
     [Fact]

@@ -33,7 +33,7 @@ public class TilemapManagerTests
         Assert.Equal(1, tileMan.tileDataDict[Play.Cell(3, 0)].terrainIndex);
         Assert.Equal(2, tileMan.tileDataDict[Play.Cell(7, 2)].terrainIndex);
         Assert.False(tileMan.tileDataDict.ContainsKey(Play.Cell(8, 0)));
-        Assert.Equal(40, tileMan.bz(0));
+        Assert.Equal(40, tileMan.CountTiles(0));
     }
 
     [Fact]
@@ -43,32 +43,32 @@ public class TilemapManagerTests
         Tilemap tilemap = tileMan.tilemap;
         Vector3Int a = Play.Cell(0, 0), b = Play.Cell(1, 0), c = Play.Cell(2, 0);
 
-        tileMan.bx(a, 1, 1, 1);
-        tileMan.bx(b, 1, 1, 1);
-        tileMan.bx(c, 2, 2, 2);
+        tileMan.ClaimTile(a, 1, 1, 1);
+        tileMan.ClaimTile(b, 1, 1, 1);
+        tileMan.ClaimTile(c, 2, 2, 2);
         Assert.Equal(2, tileMan.tileDataDict[c].originIndex);
         Assert.Equal(2, tileMan.tileDataDict[c].leaderIndex);
         Assert.Equal(tileMan.kingdomColors[1], tilemap.GetColor(a));
         Assert.Equal(new Color(0.5f, 0f, 0f), tileMan.tileDataDict[a].tileColor);
         Assert.False(tileMan.tileDataDict[a].isProtected);
-        Assert.Equal(2, tileMan.bz(1));
-        Assert.Equal(37, tileMan.bz(0));
+        Assert.Equal(2, tileMan.CountTiles(1));
+        Assert.Equal(37, tileMan.CountTiles(0));
 
-        tileMan.by(2, 1, 2, 2);
-        Assert.Equal(0, tileMan.bz(1));
-        Assert.Equal(3, tileMan.bz(2));
+        tileMan.TransferTiles(2, 1, 2, 2);
+        Assert.Equal(0, tileMan.CountTiles(1));
+        Assert.Equal(3, tileMan.CountTiles(2));
         Assert.Equal(tileMan.kingdomColors[2], tilemap.GetColor(a));
 
         Color blue = new Color(0f, 0f, 1f);
-        tileMan.ca(2, blue);
+        tileMan.RecolorNation(2, blue);
         Assert.Equal(blue, tilemap.GetColor(b));
         Assert.Equal(blue, tileMan.tileDataDict[c].tileColor);
         Assert.Equal(Color.white, tilemap.GetColor(Play.Cell(3, 0)));
 
-        tileMan.cb(a);
+        tileMan.ClearTile(a);
         Assert.Equal(0, tileMan.tileDataDict[a].kingdomIndex);
         Assert.Equal(Color.white, tilemap.GetColor(a));
-        Assert.Equal(2, tileMan.bz(2));
+        Assert.Equal(2, tileMan.CountTiles(2));
     }
 
     [Fact]
@@ -78,17 +78,17 @@ public class TilemapManagerTests
         Vector3Int a = Play.Cell(0, 0), b = Play.Cell(1, 0);
 
         tileMan.card.cardName = "brush_protect";
-        tileMan.bx(a, 1, 1, 1);
-        tileMan.bx(a, 1, 1, 1);
+        tileMan.ClaimTile(a, 1, 1, 1);
+        tileMan.ClaimTile(a, 1, 1, 1);
         Assert.True(tileMan.tileDataDict[a].isProtected);
         tileMan.card.cardName = "brush_think";
-        tileMan.bx(b, 1, 1, 1);
+        tileMan.ClaimTile(b, 1, 1, 1);
         Assert.False(tileMan.tileDataDict[b].isProtected);
 
-        tileMan.ce(b, 0);
+        tileMan.ProtectFort(b, 0);
         Assert.False(tileMan.tileDataDict[b].isProtected);
-        tileMan.ce(b, 1);
-        tileMan.ce(b, 1);
+        tileMan.ProtectFort(b, 1);
+        tileMan.ProtectFort(b, 1);
         Assert.True(tileMan.tileDataDict[b].isProtected);
         Assert.Equal(new[] { a, b }, tileMan.protectedAreas);
     }
@@ -108,7 +108,7 @@ public class TilemapManagerTests
         Assert.Empty(tileMan.fortLocations);
         Assert.False(tileMan.card.isBuilt);
 
-        tileMan.bx(Play.Cell(5, 2), 1, 1, 1);
+        tileMan.ClaimTile(Play.Cell(5, 2), 1, 1, 1);
         tileMan.NameCity();
         Assert.Equal(new[] { Play.Cell(5, 2) }, tileMan.fortLocations);
         Assert.Equal(new[] { "Capital" }, tileMan.cityNames);
@@ -119,7 +119,7 @@ public class TilemapManagerTests
     public void SavedGameComesBackIntoAFreshMap()
     {
         TilemapManager tileMan = MapWithNations(1);
-        tileMan.bx(Play.Cell(2, 3), 1, 1, 1);
+        tileMan.ClaimTile(Play.Cell(2, 3), 1, 1, 1);
         tileMan.fortLocations.Add(Play.Cell(2, 3));
         saveData save = Play.Find<saveData>();
         save.saveNameInput.text = "first";
