@@ -75,7 +75,7 @@ public class escButtons : MonoBehaviour
                 }
                 if (isSaving == true)
                 {
-                    save.bu();
+                    save.SaveGame();
                     isSaving = false;
                 }
                 if (isCitying == true)

@@ -14,7 +14,7 @@ public class saveData : MonoBehaviour
     public TMP_InputField saveNameInput;
     public TilemapManager tileMan;
 
-    public void bu()
+    public void SaveGame()
     {
         GameSaveData data = new GameSaveData();
         data.map = SceneManager.GetActiveScene().name;

@@ -286,7 +286,7 @@ public class JobTests
     public void LoadListShowsTheSaveThePlaceholderPatternFindsAndLoadGameRestoresTheMap()
     {
         Play.Founded();
-        Play.Do("call escButtons.Save", "type saveData.saveNameInput CachedText778", "call saveData.bu", "call escButtons.MainMenu", "call menuButtons.loadGames");
+        Play.Do("call escButtons.Save", "type saveData.saveNameInput CachedText778", "call saveData.SaveGame", "call escButtons.MainMenu", "call menuButtons.loadGames");
 
         // The hidden pattern lists the file by its whole name, so its button asks for a save of that name.
         Transform loadPanel = Play.Find<loadData>().loadPanel;

@@ -123,7 +123,7 @@ public class TilemapManagerTests
         tileMan.fortLocations.Add(Play.Cell(2, 3));
         saveData save = Play.Find<saveData>();
         save.saveNameInput.text = "first";
-        save.bu();
+        save.SaveGame();
 
         GameManager.loadedGameData = Play.Find<loadData>().ReadSave("first");
         SceneManager.LoadScene(GameManager.loadedGameData.map);
