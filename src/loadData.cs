@@ -14,17 +14,17 @@ public class loadData : MonoBehaviour
 
     public Transform loadPanel;
     public GameObject loadButton;
-    private string filePath;
+    private string saveFolder;
     /// <summary>
-    /// save is the file extension. It is used both in the search pattern and when rebuilding a full
+    /// The save files' extension. It is used both in the search pattern and when rebuilding a full
     /// path.
     /// </summary>
-    private string save = StringTable.CachedText781();
+    private string saveExtension = StringTable.CachedText781();
 
     void Awake()
     {
-        filePath = Application.persistentDataPath;
-        // Called in Awake, so filePath is always set before any rebuild from escButtons.
+        saveFolder = Application.persistentDataPath;
+        // Called in Awake, so saveFolder is always set before any rebuild from escButtons.
         RebuildLoadButtons();
     }
 
@@ -60,10 +60,10 @@ public class loadData : MonoBehaviour
     {
         List<string> saveFiles = new List<string>();
         // A missing directory gives an empty list instead of an exception.
-        if (Directory.Exists(filePath))
+        if (Directory.Exists(saveFolder))
         {
             // Search for files with the save extension
-            foreach (string file in Directory.GetFiles(filePath, StringTable.CachedText778() + save))
+            foreach (string file in Directory.GetFiles(saveFolder, StringTable.CachedText778() + saveExtension))
             {
                 saveFiles.Add(Path.GetFileNameWithoutExtension(file)); // Add file name without extension
             }
@@ -87,10 +87,10 @@ public class loadData : MonoBehaviour
     // Load a game from a specific file
     public GameSaveData ReadSave(string fileName)
     {
-        string filePath1 = Path.Combine(filePath, fileName + save);
-        if (File.Exists(filePath1))
+        string savePath = Path.Combine(saveFolder, fileName + saveExtension);
+        if (File.Exists(savePath))
         {
-            string json = File.ReadAllText(filePath1);
+            string json = File.ReadAllText(savePath);
             // JsonUtility fills only fields that match by name. Fields absent from the file keep
             // their default values.
             GameSaveData data = JsonUtility.FromJson<GameSaveData>(json);
