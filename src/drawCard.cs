@@ -31,8 +31,7 @@ public class drawCard : MonoBehaviour
     {
         // The leader-name pool is chosen by the active scene's name. A scene that matches none of
         // these keeps the serialized or default list.
-        Scene currScene = SceneManager.GetActiveScene();
-        map = currScene.name;
+        map = SceneManager.GetActiveScene().name;
         if (map == StringTable.CachedText15())
         {
             leaderName = new List<string>
@@ -1226,9 +1225,7 @@ public class drawCard : MonoBehaviour
                     data = new TileData();
                     tileMan.tileDataDict[tilePos] = data;
                 }
-                TileData tileTypeData = data;
-
-                tileTypeData.isProtected = false;
+                data.isProtected = false;
 
             }
             // Each fort is passed to ProtectFort with the kingdom index stored on its own tile. A
@@ -1241,9 +1238,7 @@ public class drawCard : MonoBehaviour
                     data = new TileData();
                     tileMan.tileDataDict[fortPos] = data;
                 }
-                TileData tileTypeData = data;
-                int currentFortCol = tileTypeData.kingdomIndex;
-                tileMan.ProtectFort(fortPos, currentFortCol);
+                tileMan.ProtectFort(fortPos, data.kingdomIndex);
 
             }
             if (c.cardName == "brush_think")
@@ -1255,7 +1250,7 @@ public class drawCard : MonoBehaviour
                 // division. With maxPower 10 and 23 tiles this adds 10 + 4 = 14.
                 tileCount = tileMan.CountTiles(brush.selectedNation);
                 brush.colorPower = brush.colorPower + brush.maxPower + tileCount / 5;
-                brush.currCoroutine = (brush.StartCoroutine(brush.PaintScoredRoutine()));
+                brush.currCoroutine = brush.StartCoroutine(brush.PaintScoredRoutine());
             }
             if (c.cardName == "brush_harden")
             {

@@ -74,8 +74,7 @@ public class mouseBrush : MonoBehaviour
         tilePos = tilemap.WorldToCell(mouseWorldPos);
 
         // Highlight the tile under the mouse (optional, can be used for visual feedback)
-        Vector3 worldTilePosition = tilemap.GetCellCenterWorld(tilePos);
-        transform.position = worldTilePosition;
+        transform.position = tilemap.GetCellCenterWorld(tilePos);
 
         // selectedNation indexes kingdomColors every frame, so it must stay inside that list's
         // range.
@@ -291,12 +290,10 @@ public class mouseBrush : MonoBehaviour
                 // Convert the mouse position to a tile position
                 Vector3Int mouseCellPos = tilemap.WorldToCell(cam.ScreenToWorldPoint(Input.mousePosition));
 
-                Vector3Int neighborTilePos = new Vector3Int(mouseCellPos.x, mouseCellPos.y, mouseCellPos.z);
-
                 // Check if there's a tile at the position and if it's in the dictionary
-                if (tilemap.HasTile(neighborTilePos) && tileMan.tileDataDict.TryGetValue(neighborTilePos, out TileData tileData) && selectedNation == tileData.kingdomIndex)
+                if (tilemap.HasTile(mouseCellPos) && tileMan.tileDataDict.TryGetValue(mouseCellPos, out TileData tileData) && selectedNation == tileData.kingdomIndex)
                 {
-                    tileMan.ClearTile(neighborTilePos);
+                    tileMan.ClearTile(mouseCellPos);
                 }
 
 
