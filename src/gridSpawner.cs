@@ -62,7 +62,7 @@ public class gridSpawner : MonoBehaviour
         spriteRenderer.sprite = Sprite.Create(texture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
 
         // Set the scale of the grid to match the texture size
-        spriteRenderer.transform.localScale = new Vector3(1f, 1f, 1f);
+        spriteRenderer.transform.localScale = Vector3.one;
     }
 
     public void SetCellColor(int x, int y, Color newColor)
